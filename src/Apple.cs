@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Collectable with no extra behaviour of its own.
+/// </summary>
+public class Apple : Collectable {
+}
