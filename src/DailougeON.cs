@@ -1,0 +1,1 @@
+public enum DailougeON { None, LevelSelection, CharactorSelection, GunSelection }
