@@ -91,7 +91,7 @@ namespace UnityEngine.SceneManagement
             loadingOperation = null;
         }
 
-        /// <summary>An asynchronous load reports 0.9 for one frame, then loads; a plain load happens at once.</summary>
+        /// <summary>An asynchronous load reports 0.9 for one frame, then loads; a plain load happens at once. The new scene's scripts get Awake and OnEnable, then Start.</summary>
         internal static void EndOfFrame()
         {
             AsyncOperation operation = null;
@@ -119,6 +119,7 @@ namespace UnityEngine.SceneManagement
                 Engine.loading = false;
             }
             Engine.AwakeAll();
+            Engine.StartPending();
             if (operation != null)
             {
                 operation.progress = 1;

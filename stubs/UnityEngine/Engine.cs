@@ -48,14 +48,7 @@ namespace UnityEngine
             Time.deltaTime = Step * Time.timeScale;
             now += 0.02 * Time.timeScale;
             Time.time = (float)now;
-            foreach (MonoBehaviour mb in Behaviours())
-            {
-                if (!mb.started && mb.isActiveAndEnabled)
-                {
-                    mb.started = true;
-                    Send(mb, "Start");
-                }
-            }
+            StartPending();
             foreach (MonoBehaviour mb in Behaviours())
             {
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) Send(mb, "Update");
@@ -89,6 +82,19 @@ namespace UnityEngine
             QuitRequested = false;
             AudioListener.pause = false;
             Log.Clear();
+        }
+
+        /// <summary>Start, once, for each active script that has not had it.</summary>
+        internal static void StartPending()
+        {
+            foreach (MonoBehaviour mb in Behaviours())
+            {
+                if (!mb.started && mb.isActiveAndEnabled)
+                {
+                    mb.started = true;
+                    Send(mb, "Start");
+                }
+            }
         }
 
         static List<MonoBehaviour> Behaviours()

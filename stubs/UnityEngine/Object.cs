@@ -104,6 +104,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
 
+        public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
+
         public T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy) return default(T);

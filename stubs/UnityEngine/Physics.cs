@@ -44,7 +44,7 @@ namespace UnityEngine
     public static class LayerMask
     {
         /// <summary>The project's layer names by number; the host fills in the user layers.</summary>
-        public static readonly string[] layerNames = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
+        public static readonly string[] layerNames = new[] { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" }.Concat(new string[26]).ToArray();
 
         public static int GetMask(params string[] names)
         {
