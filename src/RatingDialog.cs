@@ -49,7 +49,7 @@ public class RatingDialog : MonoBehaviour {
 
     void showDilaog()
     {
-        RateUsDilog.SetActive(false);
+        RateUsDilog.SetActive(true);
     }
     void HideDilaog()
     {
