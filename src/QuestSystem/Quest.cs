@@ -40,8 +40,8 @@ namespace QuestSystem
             // timer keeps counting and is reset only when an objective advances.
             timer += Time.deltaTime;
 
-            // After the quest completes, checking pauses while timer is at most 2 seconds.
-            if (questInfo.QuestCompleted && timer <= timeBetweenNextObjective)
+            // Checking pauses for 2 seconds after an objective advances, and stops once the quest completes.
+            if (questInfo.QuestCompleted || timer <= timeBetweenNextObjective)
             {
                 return;
             }
