@@ -11,7 +11,6 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
         public bool isTrigger;
-        public bool enabled = true;
 
         internal Vector3 Min { get { return transform.position + center - size / 2; } }
         internal Vector3 Max { get { return transform.position + center + size / 2; } }
@@ -38,7 +37,6 @@ namespace UnityEngine
         public Vector3 point;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class LayerMask
@@ -58,7 +56,7 @@ namespace UnityEngine
 
         static List<Collider> Active()
         {
-            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
+            return Object.FindObjectsOfType<Collider>().ToList();
         }
 
         /// <summary>Hits the nearest box on the mask that the ray enters within maxDistance; a ray starting inside a box passes through it.</summary>
