@@ -119,6 +119,7 @@ namespace UnityEngine.SceneManagement
                 Engine.loading = false;
             }
             Engine.AwakeAll();
+            Engine.FlushDestroyed();
             Engine.StartPending();
             if (operation != null)
             {

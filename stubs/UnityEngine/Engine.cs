@@ -257,7 +257,7 @@ namespace UnityEngine
                     coroutines.Remove(c);
                     continue;
                 }
-                if (Time.frameCount < c.frame || now + 1e-9 < c.at || c.operation != null && !c.operation.isDone) continue;
+                if (Time.frameCount < c.frame || now + 1e-6 < c.at || c.operation != null && !c.operation.isDone) continue;
                 Advance(c);
             }
         }
@@ -272,14 +272,14 @@ namespace UnityEngine
                     invokes.Remove(i);
                     continue;
                 }
-                if (Time.frameCount < i.frame || now + 1e-9 < i.at) continue;
+                if (Time.frameCount < i.frame || now + 1e-6 < i.at) continue;
                 if (i.repeat < 0) invokes.Remove(i);
                 else i.at += i.repeat;
                 Send(i.owner, i.method);
             }
         }
 
-        static void FlushDestroyed()
+        internal static void FlushDestroyed()
         {
             foreach (Object o in destroyQueue.ToArray())
             {
