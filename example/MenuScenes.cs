@@ -74,7 +74,7 @@ namespace Example
         }
 
         /// <summary>The character shop (scene 5) and the gun shop (scene 3).</summary>
-        static void Shop(bool characters, string itemName)
+        public static void Shop(bool characters, string itemName)
         {
             Add<Camera>("Camera").tag = "MainCamera";
             GameObject canvas = Obj("Canvas");
