@@ -39,14 +39,15 @@ namespace UnityEngine
         /// <summary>Runs frames for that much unscaled time.</summary>
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds / Step); i++) Frame();
+            long frames = (long)Math.Round(seconds / Step);
+            for (long i = 0; i < frames; i++) Frame();
         }
 
         public static void Frame()
         {
             Time.frameCount++;
             Time.deltaTime = Step * Time.timeScale;
-            now += 0.02 * Time.timeScale;
+            now += 0.02 * Time.timeScale; // Step as an exact double, so long runs don't drift
             Time.time = (float)now;
             StartPending();
             foreach (MonoBehaviour mb in Behaviours())
