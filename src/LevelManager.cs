@@ -518,6 +518,10 @@ public class LevelManager : MonoBehaviour
     }
     void ShowAds(int sequence)
     {
+        if (Preferences.Instance.RemoveAds == 0)
+        {
+            ConsoliAds.Instance.ShowInterstitial(sequence);
+        }
     }
     
     IEnumerator OnLevelStatus()

@@ -46,7 +46,7 @@ public class LevelSelect : MonoBehaviour
         print("level2: "+Preferences.Instance.Level2);
 
         AdmobBigBannerAd.Instance.hideBigBanner();
-        mode2.interactable = false;
+        mode2.interactable = Preferences.Instance.Mode2 == 1;
         unlockallmode.SetActive(false);
         // Carousel position is 1-based and runs from 1 to 10; translateValue is not reset here, so
         // the panel is assumed to start at its first level.

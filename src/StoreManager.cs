@@ -64,6 +64,7 @@ public class StoreManager : MonoBehaviour {
 
     public void PurchaseInAppItem(int id)
     {
+        Purchaser.Instance.BuyInapp(id);
         UpdateCoins();
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for the ConsoliAds / AdMob ad services: logs the ads, plays rewarded videos to their end, keeps the banner state.
+// Stand-in for the ConsoliAds / AdMob ad services: logs the ads and the banner, plays rewarded videos to their end, keeps the banner state.
 using System;
 using UnityEngine;
 
@@ -69,10 +69,12 @@ public class AdmobBigBannerAd
     {
         this.position = position;
         isShowing = true;
+        Debug.Log("AdMob big banner shown " + position);
     }
 
     public void hideBigBanner()
     {
         isShowing = false;
+        Debug.Log("AdMob big banner hidden");
     }
 }

@@ -154,9 +154,11 @@ namespace Tests
             Assert.Equal(2, Prefs.Level);
             Assert.Equal(100, Prefs.Coins);
             Assert.True(AdmobBigBannerAd.Instance.isShowing);
+            Assert.True(Printed("ConsoliAds interstitial 4"));
             Assert.Equal(0, Time.timeScale);
             Do("LevelManager NextLevel");
             Assert.True(manager.Game_Elements.LoadingScreen.activeSelf);
+            Assert.True(Printed("ConsoliAds interstitial 6"));
             Do("wait 8");
             Assert.Equal(2, Game.CurrentLevel);
             Assert.True(LevelManager.Instance.Levels[1].LevelObject.activeSelf);
@@ -179,11 +181,13 @@ namespace Tests
         }
 
         [Fact]
-        public void NoBannerAfterAdsAreRemoved()
+        public void NoBannerOrInterstitialAfterAdsAreRemoved()
         {
             Prefs.RemoveAds = 1;
             Win(Play(1));
+            Do("LevelManager PauseGame", "LevelManager NextLevel");
             Assert.False(AdmobBigBannerAd.Instance.isShowing);
+            Assert.DoesNotContain(Engine.Log, line => line.StartsWith("ConsoliAds interstitial"));
         }
 
         [Fact]
@@ -192,6 +196,7 @@ namespace Tests
             Play(2);
             Do("LevelManager PauseGame");
             Assert.True(Printed("Android: u3dToJava_msg 101"));
+            Assert.True(Printed("ConsoliAds interstitial 2"));
             Assert.Equal(0, Time.timeScale);
             Assert.True(AudioListener.pause);
             Do("LevelManager ResumeGame");
@@ -219,7 +224,9 @@ namespace Tests
             Prefs.Level = 2;
             LevelManager manager = Play(2);
             Game.GameStatus = "Loose";
-            Do("LevelManager OnLevelCheck", "wait 2.1", "LevelManager ShowRewardedVideo");
+            Do("LevelManager OnLevelCheck", "wait 2.1");
+            Assert.True(Printed("ConsoliAds interstitial 3"));
+            Do("LevelManager ShowRewardedVideo");
             Assert.Equal(3, Prefs.Level);
             Assert.Equal(3, Game.CurrentLevel);
             Do("wait 8.1");

@@ -101,6 +101,8 @@ namespace Tests
             Assert.NotNull(Obj("Purchased"));
             Assert.Equal(50, Prefs.Coins);
             Assert.Equal("50", Find<Text>("Coins").text);
+            Find<Button>("CoinPack").onClick.Invoke();
+            Assert.Equal("Store purchase inapp1: unpaid", Engine.Log.Last());
         }
     }
 }

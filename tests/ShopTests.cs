@@ -16,6 +16,7 @@ namespace Tests
             Assert.Equal("Level3", select.LevelButtons[2].sprite.name);
             Assert.Same(select.LockImage, select.LevelButtons[3].sprite);
             Assert.False(select.LevelButtons[9].transform.GetChild(0).gameObject.activeSelf);
+            Assert.False(Find<Button>("Mode2").interactable);
             Do("LevelSelect ButtonPressed 4");
             Assert.Equal(1, Game.CurrentLevel);
             Do("LevelSelect ButtonPressed 3");
@@ -113,6 +114,8 @@ namespace Tests
             Do("LevelSelect UnlockAllLevels", "LevelSelect UnlockAllModes");
             Assert.Equal(10, Prefs.Level);
             Assert.Equal(1, Prefs.Mode2);
+            Assert.True(Find<Button>("Mode2").interactable);
+            Load("LevelSelection");
             Assert.True(Find<Button>("Mode2").interactable);
             Do("LevelSelect ModeSelected true", "LevelSelect UnlockAllLevels");
             Assert.Equal(10, Prefs.Level2);
