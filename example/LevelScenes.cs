@@ -54,8 +54,8 @@ namespace Example
             GameObject weapons = Obj("Weapons", player);
             weapons.AddComponent<PlayerWeapons>();
             SetWeapon setWeapon = weapons.AddComponent<SetWeapon>();
-            setWeapon.maxWeapon = 3;
-            setWeapon.wB = Enumerable.Range(0, 3).Select(i => weapons.AddComponent<WeaponBehavior>()).ToArray();
+            setWeapon.maxWeapon = 4;
+            setWeapon.wB = Enumerable.Range(0, 4).Select(i => weapons.AddComponent<WeaponBehavior>()).ToArray();
 
             GameObject diver = Obj("Diver");
             GameObject diverBody = Box(Obj("DiverBody", diver), Vector3.zero, 1.5f);
@@ -71,7 +71,7 @@ namespace Example
             LevelManager manager = managerObject.AddComponent<LevelManager>();
             SetPlayer setPlayer = managerObject.AddComponent<SetPlayer>();
             LevelObjectives tanks = managerObject.AddComponent<LevelObjectives>();
-            setPlayer.Players = Enumerable.Range(1, 3).Select(i => Obj("Character" + i, player)).ToArray();
+            setPlayer.Players = Enumerable.Range(1, 4).Select(i => Obj("Character" + i, player)).ToArray();
             setPlayer.Companion = new[] { Obj("Companion1", null, false), Obj("Companion2", null, false) };
             manager.PlayerMain = player;
             manager.MainPlayer = mainPlayer;
@@ -84,6 +84,7 @@ namespace Example
             manager.killcountText = Label(hud, "KillCount");
             manager.typing = Add<AudioSource>("Typing", canvas);
             manager.FillBar = Path(canvas, "Loading/FillBArbg").AddComponent<Image>();
+            manager.FillBar.fillAmount = 0;
             manager.Game_Elements = new Game_Dialogues
             {
                 objectivesText = Label(hud, "Objective"),
@@ -118,8 +119,9 @@ namespace Example
                 Collider ground = Obj("Ground", level).AddComponent<Collider>();
                 ground.center = new Vector3(0, -0.5f, 0);
                 ground.size = new Vector3(200, 1, 200);
-                int[] groups = i < 5 ? new[] { 2, 3 } : new[] { 3, 5 };
-                level.AddComponent<LevelsScript>().enemiesGroups = groups.Select((n, g) => new EnemyGroups { enemyGroup = At(Add<SetEnemyGroup>(n.ToString(), level, false).gameObject, 40, 0, 40 - 30 * g), enemiesInGroup = n }).ToArray();
+                int[] groups = i == 2 ? new[] { 4, 3 } : i < 5 ? new[] { 2, 3 } : new[] { 3, 5 };
+                LevelsScript script = level.AddComponent<LevelsScript>();
+                script.enemiesGroups = groups.Select((n, g) => new EnemyGroups { enemyGroup = At(Add<SetEnemyGroup>(n.ToString(), level, false).gameObject, 40, 0, 40 - 30 * g), enemiesInGroup = n }).ToArray();
                 manager.Levels[i] = new Level_Data { LevelObject = level, SpawnPoint = At(Obj("Spawn", level), 0, 1, 0).transform, Objective = 1, isTimeBased = i % 3 == 1, LevelTime = i < 4 ? 60 : 90, Instruction = "Level " + (i + 1) };
                 if (i < 4)
                 {
@@ -161,6 +163,7 @@ namespace Example
                     Add<Killable>("Barrel1", destroy);
                     Add<Killable>("Barrel2", destroy);
                     Add<GiveSniper>("Sniper", level).playerWeapon = weapons;
+                    script.Rescue = Obj("Rescue", level, false);
                 }
                 Goal<KillEnemyObjective>(quest, "Kill " + (i == 0 ? 2 : 3) + " enemies", "killAmount", i == 0 ? 2 : 3);
             }

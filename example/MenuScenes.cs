@@ -29,9 +29,16 @@ namespace Example
             Add<RatingDialog>("RatingDialog", canvas).RateUsDilog = Obj("RateUs", canvas);
             StoreManager store = Add<StoreManager>("Store", canvas);
             store.Coins = Add<Text>("Coins", store.gameObject);
-            store.MessageDialogue = new[] { Obj("Purchased", store.gameObject, false), Obj("NotEnoughCoins", store.gameObject, false) };
+            store.MessageDialogue = new[] { Message("Purchased", "Purchased", store), Message("NotEnoughCoins", "Not enough coins", store) };
             store.VirtualItems = Enumerable.Range(1, 2).Select(i => new VirtualItem { ItemButton = StoreButton("Item" + i, store), Name = "Ammo pack " + i, Price = 100 * i, Icon = Art("Ammo"), ItemID = i }).ToArray();
             store.CurrencyItems = new[] { new CurrencyItem { ItemButton = StoreButton("CoinPack", store), Name = "1000 coins", Price = "0.99", Icon = Art("Coins"), ItemID = 1 } };
+        }
+
+        static GameObject Message(string name, string text, StoreManager store)
+        {
+            Text message = Add<Text>(name, store.gameObject, false);
+            message.text = text;
+            return message.gameObject;
         }
 
         static Button StoreButton(string name, StoreManager store)
@@ -60,6 +67,7 @@ namespace Example
             select.UnlockAllDilog = Obj("UnlockAllDialog", canvas);
             select.unlockallmode = Obj("UnlockAllMode", canvas);
             select.mode2 = Add<Button>("Mode2", canvas);
+            select.mode2.onClick.AddListener(() => { select.ModeSelected(true); select.ShowLevels(); });
             select.Panel = Obj("Panel", canvas);
             select.LevelButtons = new List<Image>();
             for (int i = 1; i <= 10; i++)

@@ -60,6 +60,9 @@ namespace Example
                 case "axis":
                     CF2Input.SetAxis(string.Join(" ", words.Skip(1).Take(words.Length - 2)), Number(words[words.Length - 1]));
                     break;
+                case "click":
+                    Click(Find(words[1]));
+                    break;
                 case "key":
                     CF2Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]), words.Length < 3 || bool.Parse(words[2]));
                     break;
@@ -78,6 +81,14 @@ namespace Example
             GameObject go = GameObject.Find(name);
             if (go == null) throw new ArgumentException("No active object " + name);
             return go;
+        }
+
+        /// <summary>Presses the object's UI button as a touch would: its listeners run only while it is interactable.</summary>
+        static void Click(GameObject go)
+        {
+            Button button = go.GetComponent<Button>();
+            if (button == null) throw new ArgumentException("No button on " + go.name);
+            if (button.interactable) button.onClick.Invoke();
         }
 
         /// <summary>Calls a public method of a script on the named object, as a wired button would.</summary>

@@ -88,6 +88,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ModeTwoLevelThreeShowsTheRescueAtTheFourthKillOfTheFirstGroup()
+        {
+            Play(3, true);
+            Do("Level3 OnEnemyDie", "Level3 OnEnemyDie", "Level3 OnEnemyDie");
+            Assert.Null(Obj("Rescue"));
+            Do("Level3 OnEnemyDie");
+            Assert.NotNull(Obj("Rescue"));
+        }
+
+        [Fact]
         public void SniperIsGivenOnLevelThree()
         {
             Play(3);
@@ -211,6 +221,7 @@ namespace Tests
         {
             Play(2);
             Do("LevelManager " + button, "wait 7.9");
+            Assert.InRange(LevelManager.Instance.FillBar.fillAmount, 0.5f, 0.8f);
             Assert.True(LevelManager.Instance.Game_Elements.LoadingScreen.activeSelf);
             Assert.Equal(4, Scene);
             Do("wait 0.2");

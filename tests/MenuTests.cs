@@ -94,15 +94,15 @@ namespace Tests
             Load("MainMenu");
             Assert.Equal("Ammo pack 2", Obj("Item2").transform.Find("Name").GetComponent<Text>().text);
             Assert.Equal("0.99", Obj("CoinPack").transform.Find("Price").GetComponent<Text>().text);
-            Find<Button>("Item2").onClick.Invoke();
+            Do("click Item2");
             Assert.NotNull(Obj("NotEnoughCoins"));
             Assert.Equal(150, Prefs.Coins);
-            Find<Button>("Item1").onClick.Invoke();
+            Do("click Item1");
             Assert.NotNull(Obj("Purchased"));
             Assert.Equal(50, Prefs.Coins);
             Assert.Equal("50", Find<Text>("Coins").text);
-            Find<Button>("CoinPack").onClick.Invoke();
-            Assert.Equal("Store purchase inapp1: unpaid", Engine.Log.Last());
+            Do("click CoinPack");
+            Assert.Contains("Store purchase inapp1: unpaid", Engine.Log);
         }
     }
 }

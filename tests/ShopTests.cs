@@ -16,7 +16,8 @@ namespace Tests
             Assert.Equal("Level3", select.LevelButtons[2].sprite.name);
             Assert.Same(select.LockImage, select.LevelButtons[3].sprite);
             Assert.False(select.LevelButtons[9].transform.GetChild(0).gameObject.activeSelf);
-            Assert.False(Find<Button>("Mode2").interactable);
+            Do("click Mode2");
+            Assert.False(Game.isMode2);
             Do("LevelSelect ButtonPressed 4");
             Assert.Equal(1, Game.CurrentLevel);
             Do("LevelSelect ButtonPressed 3");
@@ -116,8 +117,7 @@ namespace Tests
             Assert.Equal(1, Prefs.Mode2);
             Assert.True(Find<Button>("Mode2").interactable);
             Load("LevelSelection");
-            Assert.True(Find<Button>("Mode2").interactable);
-            Do("LevelSelect ModeSelected true", "LevelSelect UnlockAllLevels");
+            Do("click Mode2", "LevelSelect UnlockAllLevels");
             Assert.Equal(10, Prefs.Level2);
             Load("VehicleSelection");
             Do("Shop UnlockAllGuns");
