@@ -102,7 +102,7 @@ namespace Tests
             Assert.Equal(50, Prefs.Coins);
             Assert.Equal("50", Find<Text>("Coins").text);
             Do("click CoinPack");
-            Assert.Contains("Store purchase inapp1: unpaid", Engine.Log);
+            Assert.True(Printed("Store purchase inapp1: unpaid"));
         }
     }
 }
