@@ -4,7 +4,7 @@ using UnityEngine;
 /// Each constructor fills one form of the location, zeroes the others and defaults the zone to
 /// None.
 /// </summary>
-public class Location : MonoBehaviour
+public class Location
 {
     public enum ZoneTypes{A,B,C,None};
 

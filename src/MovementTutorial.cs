@@ -7,9 +7,9 @@ public class MovementTutorial : Tutorial
 
     public override void CheckIfHappening()
     {
-        // Only positive axis values count. Time accumulates across separate pushes because timer
+        // A push in any direction counts. Time accumulates across separate pushes because timer
         // is never reset.
-        if (CF2Input.GetAxis("Joystick Move X") > 0 || CF2Input.GetAxis("Joystick Move Y") >0)
+        if (CF2Input.GetAxis("Joystick Move X") != 0 || CF2Input.GetAxis("Joystick Move Y") !=0)
         {
             timer += Time.deltaTime;
 

@@ -25,7 +25,7 @@ public class SetHandIk : MonoBehaviour
             {
 
                 // Set the left hand target position and rotation
-                if (rightHandObj != null)
+                if (leftHandObj != null)
                 {
                     animator.SetIKPositionWeight(AvatarIKGoal.LeftHand, 1);
                     animator.SetIKRotationWeight(AvatarIKGoal.LeftHand, 1);

@@ -256,6 +256,11 @@ namespace Tests
             Find<SetHandIk>("Soldier").ikActive = false;
             Do("wait 0.02");
             Assert.Equal(0, hands.GetIKPositionWeight(AvatarIKGoal.LeftHand));
+            Find<SetHandIk>("Soldier").leftHandObj = null;
+            Find<SetHandIk>("Soldier").ikActive = true;
+            Do("wait 0.02");
+            Assert.Equal(0, hands.GetIKPositionWeight(AvatarIKGoal.LeftHand));
+            Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error"));
         }
 
         [Fact]
