@@ -253,11 +253,12 @@ namespace Tests
             Animator hands = Find<Animator>("Soldier");
             Assert.Equal(1, hands.GetIKPositionWeight(AvatarIKGoal.LeftHand));
             Assert.Equal(Obj("LeftHand").transform.position, hands.GetIKPosition(AvatarIKGoal.LeftHand));
-            Find<SetHandIk>("Soldier").ikActive = false;
+            SetHandIk ik = Find<SetHandIk>("Soldier");
+            ik.ikActive = false;
             Do("wait 0.02");
             Assert.Equal(0, hands.GetIKPositionWeight(AvatarIKGoal.LeftHand));
-            Find<SetHandIk>("Soldier").leftHandObj = null;
-            Find<SetHandIk>("Soldier").ikActive = true;
+            ik.leftHandObj = null;
+            ik.ikActive = true;
             Do("wait 0.02");
             Assert.Equal(0, hands.GetIKPositionWeight(AvatarIKGoal.LeftHand));
             Assert.DoesNotContain(Engine.Log, l => l.StartsWith("Error"));
