@@ -155,14 +155,14 @@ public class BusSelection : MonoBehaviour
 		}
 	}
 
-    IEnumerator FillBarProccess()
+    IEnumerator FillBarProcess()
     {
 		yield return new WaitForSeconds(0.05f);
 		// Adds 0.01 every 0.05 s, so the bar fills in about 5 s, a little past the 4 s wait.
 		fillbar.fillAmount =fillbar.fillAmount + 0.01f;
 		if (fillbar.fillAmount <= 1f)
 		{
-			StartCoroutine(FillBarProccess());
+			StartCoroutine(FillBarProcess());
 		}
     }
 	
@@ -170,7 +170,7 @@ public class BusSelection : MonoBehaviour
     {
 		if (!isCharactorSelection)
 		{
-			StartCoroutine(FillBarProccess());
+			StartCoroutine(FillBarProcess());
 			ShowAds(5);
 			yield return new WaitForSeconds(4f);
 		}

@@ -657,13 +657,13 @@ public class LevelManager : MonoBehaviour
     /// The bar grows by 0.005 every 0.05 s, i.e. 0.1 per second, so it reaches about 0.8 by the
     /// time the scene loads after 8 s.
     /// </summary>
-    IEnumerator FillBarProccess()
+    IEnumerator FillBarProcess()
     {
         yield return new WaitForSeconds(0.05f);
         FillBar.fillAmount = FillBar.fillAmount + 0.005f;
         if (FillBar.fillAmount <= 1f)
         {
-            StartCoroutine(FillBarProccess());
+            StartCoroutine(FillBarProcess());
         }
     }
 
@@ -672,7 +672,7 @@ public class LevelManager : MonoBehaviour
         // Time has to be unfrozen here, or neither the wait below nor the bar coroutine would
         // advance.
         Time.timeScale = 1;
-        StartCoroutine(FillBarProccess());
+        StartCoroutine(FillBarProcess());
         ShowAds(6);
         yield return new WaitForSeconds(8f);
         Application.LoadLevel(no);

@@ -18,7 +18,7 @@ public class RatingDialog : MonoBehaviour {
 
 
     void Start() {
-        HideDilaog();
+        HideDialog();
         // The count resets to zero on the first Start of each run, so plays are counted per run
         // and not kept across launches.
         if (!GameManager.Instance.IsGameStart)
@@ -32,26 +32,26 @@ public class RatingDialog : MonoBehaviour {
         // no and 10 for rated, and the count restarts at zero after each prompt.
         if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_RATEUS && noOfTimesPlayed == 10)
         {
-            showDilaog();
+            ShowDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
         else if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_LATER && noOfTimesPlayed == 3)
         {
-            showDilaog();
+            ShowDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
         else if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_NO && noOfTimesPlayed == 6)
         {
-            showDilaog();
+            ShowDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
     }
 
-    void showDilaog()
+    void ShowDialog()
     {
         RateUsDilog.SetActive(true);
     }
-    void HideDilaog()
+    void HideDialog()
     {
         RateUsDilog.SetActive(false);
     }
@@ -63,7 +63,7 @@ public class RatingDialog : MonoBehaviour {
         if (btnTag == "no")
         {
             PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_NO);
-            HideDilaog();
+            HideDialog();
             SendMail();
 
         }
@@ -71,12 +71,12 @@ public class RatingDialog : MonoBehaviour {
         {
             PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_RATEUS);
             Application.OpenURL(ConsoliAds.Instance.RateUsURL());
-            HideDilaog();
+            HideDialog();
         }
         else if (btnTag == "later")
         {
             PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER);
-            HideDilaog();
+            HideDialog();
         }
     }
 

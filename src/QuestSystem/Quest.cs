@@ -95,7 +95,7 @@ namespace QuestSystem
         {
         }
 
-        private bool CheckOverAllProgess()
+        private bool CheckOverallProgress()
         {
             // Bonus objectives never block overall progress.
             for(int i = 0; i < objectives.Count; i++)
