@@ -16,8 +16,7 @@ public class ExitDialog : MonoBehaviour {
     public void OnAdsButtonClick()
 	{
 		// Opens the link of the same ad picked in OnEnable.
-		string urlToBeOpen =adsArray[random]._url;
-		Application.OpenURL(urlToBeOpen);
+		Application.OpenURL(adsArray[random]._url);
     }
 }
 

@@ -13,9 +13,9 @@ public class SetEnemyGroup : MonoBehaviour
         EnemyPrefabs = LevelManager.Instance.EnemiesPrefab;
         for (int i = 0; i < EnemyCount; i++)
         {
-            GameObject insobj = Instantiate(EnemyPrefabs[i], transform) as GameObject;
+            GameObject insobj = Instantiate(EnemyPrefabs[i], transform);
 
-            insobj.transform.localPosition = Vector3.zero + (new Vector3(pos[i].x, insobj.transform.localPosition.y, pos[i].y));
+            insobj.transform.localPosition = new Vector3(pos[i].x, insobj.transform.localPosition.y, pos[i].y);
             // Each enemy is lifted to height 200 and a downward ray of length 1000 snaps it to the
             // ground; with no hit it stays at 200.
             insobj.transform.position = new Vector3(insobj.transform.position.x, 200f, insobj.transform.position.z);
