@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class HealthBar : MonoBehaviour {
 
     public Image healthbar;
-    private HealthText h;
+    private HealthText healthText;
     // Use this for initialization
     void Start () {
 
@@ -19,7 +19,7 @@ public class HealthBar : MonoBehaviour {
 
     void InvokeHealth()
     {
-        h = FindObjectOfType<HealthText>();
+        healthText = FindObjectOfType<HealthText>();
         StartCoroutine(UpdateHealth());
     }
 
@@ -34,7 +34,7 @@ public class HealthBar : MonoBehaviour {
             {
                 // The fill is healthGui divided by 500. Image clamps fillAmount to the range 0 to
                 // 1.
-                healthbar.fillAmount = h.healthGui / 500;
+                healthbar.fillAmount = healthText.healthGui / 500;
             }
         }
     }

@@ -25,13 +25,13 @@ public class LevelsScript : MonoBehaviour {
         // This assumes at least one group exists; OnEnemyDie activates the later groups.
         enemiesGroups[currentEnemyGroup].enemyGroup.SetActive(true);
         currentGroupEnemiesDiedCount = 0;
-        int tempEnemies = 0;
+        int totalEnemies = 0;
         for(int i=0; i < enemiesGroups.Length; ++i)
         {
-            tempEnemies +=  enemiesGroups[i].enemiesInGroup;
+            totalEnemies +=  enemiesGroups[i].enemiesInGroup;
         }
         // The kill-count maximum is the sum of all groups, e.g. groups of 3, 4 and 5 show 0/12.
-        LevelManager.Instance.currentLevelMaxEnemies = tempEnemies;
+        LevelManager.Instance.currentLevelMaxEnemies = totalEnemies;
         LevelManager.Instance.SetKillCount(0);
     }
 

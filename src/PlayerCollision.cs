@@ -3,24 +3,24 @@ using UnityEngine;
 public class PlayerCollision : MonoBehaviour
 {
     public GameObject gate;
-    int i;
+    int gateOpened;
     public Transform player;
     float dist;
     Animator anim;
 
     void Start()
     {
-        i = 0;
+        gateOpened = 0;
     }
     void Update()
     {
         dist = Vector3.Distance(player.position, transform.position);
         // The gate's Animator is switched on once, the first frame the player comes within 6
-        // units; i stays 1 afterwards, so it never re-triggers.
-        if (dist <= 6f && i == 0)
+        // units; gateOpened stays 1 afterwards, so it never re-triggers.
+        if (dist <= 6f && gateOpened == 0)
         {
             gate.GetComponent<Animator>().enabled = true;
-            i = 1;
+            gateOpened = 1;
         }
     }
 

@@ -6,11 +6,11 @@ public class ProjctorCaustics : MonoBehaviour {
     public Sprite[] frames;
     public float fps = 30;
     private int frameIndex;
-    private Image flameImage;
+    private Image causticsImage;
 
     // Use this for initialization
     void Start () {
-        flameImage = GetComponent<Image>();
+        causticsImage = GetComponent<Image>();
         // Shows a frame at once, then advances every 1/fps seconds. For example, 30 fps gives
         // about 0.033 s.
         NextFrame();
@@ -21,7 +21,7 @@ public class ProjctorCaustics : MonoBehaviour {
 
     void NextFrame()
     {
-        flameImage.sprite = frames[frameIndex];
+        causticsImage.sprite = frames[frameIndex];
         // Wraps back to 0 after the last sprite. frames must not be empty.
         frameIndex = (frameIndex + 1) % frames.Length;
     }
