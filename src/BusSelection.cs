@@ -6,8 +6,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows one item of buses at a time for purchase and selection; vehcileNumber is 1-based,
-/// activeObjectIdx 0-based, so vehcileNumber is always activeObjectIdx + 1.
+/// Shows one item of buses at a time for purchase and selection; vehicleNumber is 1-based,
+/// activeObjectIdx 0-based, so vehicleNumber is always activeObjectIdx + 1.
 /// </summary>
 public class BusSelection : MonoBehaviour
 {
@@ -18,7 +18,7 @@ public class BusSelection : MonoBehaviour
 	public GameObject buyButton;
 	public GameObject select;
 	public Text totalEarning,price;
-	public static  int vehcileNumber;
+	public static  int vehicleNumber;
 	public int activeObjectIdx;
 	public Vector3 cameraOffset = Vector3.zero;
 	public GameObject Loading;
@@ -57,7 +57,7 @@ public class BusSelection : MonoBehaviour
         gmTerminator.gm.gmst_findChangeText2(GameObject.Find("Canvas"), "Loading/FillBArbg/Text", "加载。。。", 0);
 
         Debug.Log("======BusSelection=======");
-		vehcileNumber = 1;
+		vehicleNumber = 1;
 		// Item 1 is always marked owned, so there is always one free choice.
 		PlayerPrefs.SetInt(itemName + 1, 1);
 		CheckUnlockAllButtonShow();
@@ -71,17 +71,17 @@ public class BusSelection : MonoBehaviour
 	private void SetLock() {
 
 		// Ownership keys are itemName followed by the 1-based number, value 1 meaning owned.
-		if (PlayerPrefs.GetInt(itemName + vehcileNumber) == 1)
+		if (PlayerPrefs.GetInt(itemName + vehicleNumber) == 1)
 		{
 			lockImage.SetActive(false);
 			buyButton.SetActive(false);
 			select.SetActive(true);
 			price.text = "已拥有";
 		}
-		else if (PlayerPrefs.GetInt(itemName + vehcileNumber) == 0)
+		else if (PlayerPrefs.GetInt(itemName + vehicleNumber) == 0)
 		{
 			// prices is 0-based, so the price of item n is prices[n - 1].
-			price.text = "" + prices[vehcileNumber - 1];
+			price.text = "" + prices[vehicleNumber - 1];
 			lockImage.SetActive(true);
 			buyButton.SetActive(true);
 			select.SetActive(false);
@@ -94,7 +94,7 @@ public class BusSelection : MonoBehaviour
 		for (int i = 0; i < buses.Length; i++) {
 			specs[i].SetActive(false);
 		}
-		specs[vehcileNumber - 1].SetActive(true);
+		specs[vehicleNumber - 1].SetActive(true);
 	}
 
 	public void BackButton() 
@@ -114,11 +114,11 @@ public class BusSelection : MonoBehaviour
 	{
 		// Coins are spent only when there are enough and the item is not owned; otherwise a
 		// message is sent to the Android side.
-		if (Preferences.Instance.Coins >= prices[vehcileNumber - 1] && PlayerPrefs.GetInt(itemName + vehcileNumber) == 0)
+		if (Preferences.Instance.Coins >= prices[vehicleNumber - 1] && PlayerPrefs.GetInt(itemName + vehicleNumber) == 0)
 		{
 			buyButton.SetActive(false);
-			Preferences.Instance.Coins = Preferences.Instance.Coins - prices[vehcileNumber - 1];
-			PlayerPrefs.SetInt(itemName + vehcileNumber, 1);
+			Preferences.Instance.Coins = Preferences.Instance.Coins - prices[vehicleNumber - 1];
+			PlayerPrefs.SetInt(itemName + vehicleNumber, 1);
 			SetLock();
 			CheckUnlockAllButtonShow();
 		}
@@ -134,7 +134,7 @@ public class BusSelection : MonoBehaviour
 
 		if (isCharactorSelection)
 		{
-			GameManager.Instance.selectedChractor = vehcileNumber;
+			GameManager.Instance.selectedCharacter = vehicleNumber;
 		}
 
 		if (!isCharactorSelection)
@@ -207,7 +207,7 @@ public class BusSelection : MonoBehaviour
 		if (activeObjectIdx == -1) {
 			activeObjectIdx = buses.Length - 1;
 		}
-		vehcileNumber = activeObjectIdx + 1;
+		vehicleNumber = activeObjectIdx + 1;
 		SetLock();
 		SetSpecsAndGUn();
 	}
@@ -219,7 +219,7 @@ public class BusSelection : MonoBehaviour
 		if (activeObjectIdx == buses.Length) {
 			activeObjectIdx = 0;
 		}
-		vehcileNumber = activeObjectIdx + 1;
+		vehicleNumber = activeObjectIdx + 1;
 		SetLock();
 		SetSpecsAndGUn();
 	}

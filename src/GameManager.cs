@@ -10,7 +10,7 @@ public class GameManager {
     public bool isMode2 = false;
     public int CurrentLevel = 1;
     public DailougeON SceneName;
-    public int selectedChractor = 1;
+    public int selectedCharacter = 1;
 
     /// <summary>
     /// Only the value 1 keeps CurrentLevel on load; any other value makes LevelManager reset it to

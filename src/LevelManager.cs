@@ -102,7 +102,7 @@ public class LevelManager : MonoBehaviour
         if (GameManager.Instance.SessionStatus != 1)
         {
             GameManager.Instance.CurrentLevel = StartLevel;
-            BusSelection.vehcileNumber = VehicalNo - 1;
+            BusSelection.vehicleNumber = VehicalNo - 1;
             
         }
 
@@ -254,7 +254,7 @@ public class LevelManager : MonoBehaviour
     {
         if (usingBusSelection)
         {
-            Debug.Log(BusSelection.vehcileNumber);
+            Debug.Log(BusSelection.vehicleNumber);
             PlayerMain.transform.position = Levels[Current - 1].SpawnPoint.position;
             PlayerMain.transform.rotation = Levels[Current - 1].SpawnPoint.rotation;
 

@@ -7,16 +7,16 @@ public class SetPlayer : MonoBehaviour
 
     void Awake()
     {
-        // selectedChractor is 1-based, so Players[i] stays active only when i + 1 matches it.
+        // selectedCharacter is 1-based, so Players[i] stays active only when i + 1 matches it.
         for (int i = 0; i < Players.Length; i++)
         {
-            if (i + 1 != GameManager.Instance.selectedChractor) Players[i].SetActive(false);
+            if (i + 1 != GameManager.Instance.selectedCharacter) Players[i].SetActive(false);
         }
-        print("character: " + GameManager.Instance.selectedChractor);
+        print("character: " + GameManager.Instance.selectedCharacter);
         if (GameManager.Instance.isMode2)
         {
             // In mode 2, characters 1 to 3 get Companion[1] and all others Companion[0].
-            if (GameManager.Instance.selectedChractor <= 3)
+            if (GameManager.Instance.selectedCharacter <= 3)
             {
                 GetComponent<LevelManager>().playerCompanion = Companion[1];
             }

@@ -28,7 +28,7 @@ namespace Tests
         {
             Game.SessionStatus = 1;
             Game.CurrentLevel = 2;
-            Game.selectedChractor = 2;
+            Game.selectedCharacter = 2;
             PlayerPrefs.SetInt("Gun2", 1);
             Load("Gameplay");
             LevelManager manager = LevelManager.Instance;
@@ -82,7 +82,7 @@ namespace Tests
         [InlineData(2, 3, null)]
         public void ModeTwoCompanionFollowsTheCharacterAndStaysOutOfLevelThree(int character, int level, string companion)
         {
-            Game.selectedChractor = character;
+            Game.selectedCharacter = character;
             Play(level, true);
             Assert.Equal(companion, new[] { "Companion1", "Companion2" }.SingleOrDefault(name => Obj(name) != null));
         }

@@ -73,7 +73,7 @@ namespace Tests
             Assert.Equal(1, PlayerPrefs.GetInt("Character2"));
             Assert.Equal("已拥有", Find<Text>("Price").text);
             Do("Shop SelectVehicle", "wait 0.2");
-            Assert.Equal(2, Game.selectedChractor);
+            Assert.Equal(2, Game.selectedCharacter);
             Assert.Equal(3, Scene);
         }
 
