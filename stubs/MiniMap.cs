@@ -10,7 +10,7 @@ public class bl_MiniMapItem : MonoBehaviour
 {
     public bool markerShown = true;
 
-    public void DestroyItem(bool inmediate)
+    public void DestroyItem(bool immediate)
     {
         markerShown = false;
     }
