@@ -89,7 +89,7 @@ public class BusSelection : MonoBehaviour
 		totalEarning.text = "" + Preferences.Instance.Coins;
 	}
 
-	private void SetSpecsAndGUn() {
+	private void SetSpecsAndGun() {
 		// specs must have at least as many entries as buses.
 		for (int i = 0; i < buses.Length; i++) {
 			specs[i].SetActive(false);
@@ -209,7 +209,7 @@ public class BusSelection : MonoBehaviour
 		}
 		vehicleNumber = activeObjectIdx + 1;
 		SetLock();
-		SetSpecsAndGUn();
+		SetSpecsAndGun();
 	}
 
 	public void RightFun() 
@@ -221,7 +221,7 @@ public class BusSelection : MonoBehaviour
 		}
 		vehicleNumber = activeObjectIdx + 1;
 		SetLock();
-		SetSpecsAndGUn();
+		SetSpecsAndGun();
 	}
 	/// <summary>
 	/// Subscribing only while enabled keeps a disabled screen from handling purchase events.
@@ -260,7 +260,7 @@ public class BusSelection : MonoBehaviour
 			PlayerPrefs.SetInt(itemName + i, 1);
 		}
 		SetLock();
-		SetSpecsAndGUn();
+		SetSpecsAndGun();
 		Unlockallbutton.SetActive(false);
 		UnlockAllDilog.SetActive(false);
 	}
